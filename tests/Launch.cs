@@ -54,11 +54,16 @@ public abstract class Launch
         }
     }
 
-    // Drops, lays the pigs in the given poses before the next frame, and runs the two frames that
-    // bring them to rest and score them.
     protected static void Roll(Vector3 pose1, Vector3 pose2)
     {
         Assert.True(Scenes.Press("drop"));
+        Land(pose1, pose2);
+    }
+
+    // Lays the dropped pigs in the given poses before the next frame, and runs the two frames that
+    // bring them to rest and score them.
+    protected static void Land(Vector3 pose1, Vector3 pose2)
+    {
         Lay(pose1, pose2);
         Engine.Frame();
         Engine.Frame();

@@ -21,21 +21,15 @@ public class RuleTests : Launch
     {
         Press("play");
         Assert.True(Scenes.Press("end"));
-        Lay(Back, Snouter);
-        Engine.Frame();
-        Engine.Frame();
+        Land(Back, Snouter);
         Assert.Equal(35, GameObject.Find("Piggy1").transform.position.y);
         // Seed 0's first even-odds draw says stop: at 16 the bot rolls anyway, at 17 it stops.
-        Lay(Dot, Dot);
         UnityEngine.Random.InitState(0);
-        Engine.Frame();
-        Engine.Frame();
+        Land(Dot, Dot);
         Assert.Equal("Round Score: 16", Text("RoundScore"));
         Assert.Equal(35, GameObject.Find("Piggy1").transform.position.y);
-        Lay(Dot, Dot);
         UnityEngine.Random.InitState(0);
-        Engine.Frame();
-        Engine.Frame();
+        Land(Dot, Dot);
         Assert.Equal("Player 2: 17", Text("Score 2"));
         Assert.True(Scenes.Press("drop"));
     }
