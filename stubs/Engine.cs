@@ -223,7 +223,7 @@ namespace UnityEngine
 
         static MonoBehaviour[] Running()
         {
-            return objects.ToArray().SelectMany(o => o.Running()).ToArray();
+            return objects.SelectMany(o => o.Running()).ToArray();
         }
 
         static void Remove(GameObject o)
