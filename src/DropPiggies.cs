@@ -90,6 +90,8 @@ public class DropPiggies : MonoBehaviour
                     LastRollScore.GetComponent<Text>().text = "Last Roll Score: RESET";
                     RoundScore.GetComponent<Text>().text = "Round Score: 0";
                     EndTurn(BAD);
+                    // NextPlayer has already started a bot's first drop.
+                    if (isBotsTurn) return;
                 }
                 else
                 {

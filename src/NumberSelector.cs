@@ -10,7 +10,10 @@ public class NumberSelector : MonoBehaviour
 
     private void Awake()
     {
-        manager = GameObject.FindGameObjectWithTag("GameController").GetComponent<Manager>();
+        // On a reloaded menu the kept Manager stands beside this scene's copy, which destroys
+        // itself in its Start; the counts go to the kept one.
+        GameObject kept = System.Array.Find(GameObject.FindGameObjectsWithTag("GameController"), m => m.scene.name == "DontDestroyOnLoad");
+        manager = (kept ?? GameObject.FindGameObjectWithTag("GameController")).GetComponent<Manager>();
         UpdateText();
     }
 

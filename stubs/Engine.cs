@@ -21,7 +21,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(GameObject target)
         {
-            target.kept = true;
+            target.scene.name = "DontDestroyOnLoad";
         }
 
         // Components of type T on active objects, oldest first.
@@ -36,7 +36,8 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform;
         public bool activeSelf { get; private set; } = true;
-        internal bool kept;
+        // The scene whose load built it, or "DontDestroyOnLoad" once kept.
+        public SceneManagement.Scene scene;
         internal bool destroyed;
         bool awoken;
         readonly List<Component> components = new List<Component>();
@@ -44,6 +45,7 @@ namespace UnityEngine
         public GameObject(string name)
         {
             this.name = name;
+            scene.name = Engine.loading?.scene;
             transform = AddComponent<Transform>();
             Engine.objects.Add(this);
         }
@@ -207,7 +209,7 @@ namespace UnityEngine
             doomed.Clear();
             if (loading != null)
             {
-                objects.Where(o => !o.kept).ToList().ForEach(Remove);
+                objects.Where(o => o.scene.name != "DontDestroyOnLoad").ToList().ForEach(Remove);
                 scenes[loading.scene]();
                 foreach (GameObject o in objects.ToArray())
                 {

@@ -1,5 +1,5 @@
-// Stand-in for Unity's SceneManager: the scene loads, from the builder that the host registered
-// under its name, at the end of the frame.
+// Stand-in for Unity's SceneManager and Scene: the scene loads, from the builder that the host
+// registered under its name, at the end of the frame.
 namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
@@ -8,5 +8,10 @@ namespace UnityEngine.SceneManagement
         {
             return Engine.loading = new AsyncOperation { scene = sceneName };
         }
+    }
+
+    public struct Scene
+    {
+        public string name;
     }
 }
