@@ -12,8 +12,8 @@ public class NumberSelector : MonoBehaviour
     {
         // On a reloaded menu the kept Manager stands beside this scene's copy, which destroys
         // itself in its Start; the counts go to the kept one.
-        GameObject kept = System.Array.Find(GameObject.FindGameObjectsWithTag("GameController"), m => m.scene.name == "DontDestroyOnLoad");
-        manager = (kept ?? GameObject.FindGameObjectWithTag("GameController")).GetComponent<Manager>();
+        GameObject[] managers = GameObject.FindGameObjectsWithTag("GameController");
+        manager = (System.Array.Find(managers, m => m.scene.name == "DontDestroyOnLoad") ?? managers[0]).GetComponent<Manager>();
         UpdateText();
     }
 
